@@ -150,26 +150,19 @@ namespace Startrails.Tests
 			Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Personal), v.Pfad);
 		}
 
-		[Fact]
-		public void OK_gibt_1_und_Datei_zurück_Abbrechen_lässt_0()
+		[Theory]
+		[InlineData("OKbtn", 1, "Polarstern")]
+		[InlineData("cancelBtn", 0, "Nacht")]
+		public void OK_gibt_1_und_Datei_zurück_Abbrechen_lässt_0(string knopf, int ok, string datei)
 		{
-			Video ok = Neu();
-			Zeigen(ok, () =>
+			Video v = Neu();
+			Zeigen(v, () =>
 			{
-				ok.Controls["_edAVIFile"].Text = "Polarstern";
-				Knopf(ok, "OKbtn").PerformClick();
+				v.Controls["_edAVIFile"].Text = "Polarstern";
+				Knopf(v, knopf).PerformClick();
 			});
-			Assert.Equal(1, ok.OK);
-			Assert.Equal("Polarstern", ok.Datei);
-
-			Video abbrechen = Neu();
-			Zeigen(abbrechen, () =>
-			{
-				abbrechen.Controls["_edAVIFile"].Text = "Polarstern";
-				Knopf(abbrechen, "cancelBtn").PerformClick();
-			});
-			Assert.Equal(0, abbrechen.OK);
-			Assert.Equal("Nacht", abbrechen.Datei);
+			Assert.Equal(ok, v.OK);
+			Assert.Equal(datei, v.Datei);
 		}
 	}
 }
