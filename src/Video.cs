@@ -313,13 +313,13 @@ namespace Startrails
 		}
 
 		/// <summary>
-		/// Order matters: the first line uses the Breite passed in by the caller, but _spnVideoHorz
-		/// is never set from Breite, so the width spinner keeps its own value. The last two lines
-		/// then recompute the height from the spinner and overwrite _Breite with it.
+		/// Shows the caller's values: the width spinner starts at Breite, and the last two lines
+		/// compute the height (Breite / Seitenverhältnis) and Breite from it, also when the spinner
+		/// already held Breite and so raised no ValueChanged.
 		/// </summary>
 		private void Video_Load(object sender, System.EventArgs e)
 		{
-			_spnVideoVert.Value=(decimal)Convert.ToInt32(Convert.ToDouble(_Breite)/_Seitenverhältnis);
+			_spnVideoHorz.Value=(decimal)_Breite;
 			_spnWiederholrate.Value=(decimal)_Wiederholrate;
 			_edAVIFile.Text=_Datei;
 			_spnVideoVert.Value=(decimal)Convert.ToInt32(Convert.ToDouble(_spnVideoHorz.Value)/_Seitenverhältnis);

@@ -100,9 +100,11 @@ namespace Startrails.Tests
 				Assert.NotNull(Knopf(v, "_PathButton").Image);
 				Assert.Equal(25m, Spinner(v, "_spnWiederholrate").Value);
 				Assert.Equal("Nacht", v.Controls["_edAVIFile"].Text);
-				Assert.Equal(Spinner(v, "_spnVideoHorz").Value * 9 / 16, Spinner(v, "_spnVideoVert").Value);
-				Knopf(v, "cancelBtn").PerformClick();
+				Assert.Equal(1920m, Spinner(v, "_spnVideoHorz").Value);
+				Assert.Equal(1080m, Spinner(v, "_spnVideoVert").Value);
+				Knopf(v, "OKbtn").PerformClick();
 			});
+			Assert.Equal(1920, v.Breite);
 		}
 
 		[Fact]
