@@ -286,7 +286,7 @@ namespace Startrails
 			// Height = width / aspect ratio, rounded to the nearest integer (banker's rounding at
 			// .5); e.g. 640 / 1.3333 gives 480. The result must stay within 1..10000, or setting
 			// Value throws ArgumentOutOfRangeException.
-			_spnVideoVert.Value=(decimal)Convert.ToInt32(Convert.ToDouble(_spnVideoHorz.Value)/_Seitenverhältnis);
+			_spnVideoVert.Value=Convert.ToInt32(Convert.ToDouble(_spnVideoHorz.Value)/_Seitenverhältnis);
 			_Breite=Convert.ToInt32(_spnVideoHorz.Value);
 
 		}
@@ -319,10 +319,10 @@ namespace Startrails
 		/// </summary>
 		private void Video_Load(object sender, System.EventArgs e)
 		{
-			_spnVideoHorz.Value=(decimal)_Breite;
-			_spnWiederholrate.Value=(decimal)_Wiederholrate;
+			_spnVideoHorz.Value=_Breite;
+			_spnWiederholrate.Value=_Wiederholrate;
 			_edAVIFile.Text=_Datei;
-			_spnVideoVert.Value=(decimal)Convert.ToInt32(Convert.ToDouble(_spnVideoHorz.Value)/_Seitenverhältnis);
+			_spnVideoVert.Value=Convert.ToInt32(Convert.ToDouble(_spnVideoHorz.Value)/_Seitenverhältnis);
 			_Breite=Convert.ToInt32(_spnVideoHorz.Value);
 		}
 
@@ -381,7 +381,7 @@ namespace Startrails
 		/// </summary>
 		private void _spnVideoHorz_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			_spnVideoVert.Value=(decimal)Convert.ToInt32(Convert.ToDouble(_spnVideoHorz.Value)/_Seitenverhältnis);
+			_spnVideoVert.Value=Convert.ToInt32(Convert.ToDouble(_spnVideoHorz.Value)/_Seitenverhältnis);
 			_Breite=Convert.ToInt32(_spnVideoHorz.Value);
 		}
 	}
